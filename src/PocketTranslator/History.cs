@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using System.IO.IsolatedStorage;
+
+namespace PocketTranslator
+{
+    /// <summary>
+    /// Entries run from oldest to newest, with at most one entry per Text.
+    /// </summary>
+    public class History : List<History.Item>
+    {
+        public void Add(Item item, int maxCount)
+        {
+            // Trimming drops the oldest entries from the front before the new one is added, so the
+            // list can reach maxCount + 1. For example, with 12 entries and maxCount 10, two are
+            // removed and the add leaves 11.
+            if (this.Count > maxCount)
+            {
+                this.RemoveRange(0, this.Count - maxCount);
+            }
+
+            for (int i = 0; i < this.Count; i++)
+            {
+                Item a = this[i];
+                // An earlier entry with the same Text (case-sensitive) is removed, so translating
+                // it again moves it to the newest end.
+                if (a.Text.Equals(item.Text))
+                {
+                    this.RemoveAt(i);
+                    break;
+                }
+            }
+
+            this.Add(item);
+        }
+
+        public class Item
+        {
+            public String Text { get; set; }
+            public String From { get; set; }
+            public String To { get; set; }
+            public Google.API.Translate.TranslateWordData Translation { get; set; }
+
+            public Item()
+            {
+                Translation = new Google.API.Translate.TranslateWordData();
+            }
+
+            /// <summary>
+            /// Translated and Languages are read-only values for the history list template.
+            /// </summary>
+            public String Translated
+            {
+                get
+                {
+                    return Translation.Translation;
+                }
+            }
+
+            public String Languages
+            {
+                get
+                {
+                    return From + " to " + To;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,74 @@
+using System;
+using System.Linq;
+using Google.API.Translate;
+using Microsoft.Phone.Controls;
+using Microsoft.Phone.Shell;
+using Microsoft.Phone.Tasks;
+
+namespace PocketTranslator
+{
+    public class Utilities
+    {
+        public static void RateApplication()
+        {
+            MarketplaceReviewTask marketplaceReviewTask = new MarketplaceReviewTask();
+            marketplaceReviewTask.Show();
+        }
+
+        public static void BuyApplication()
+        {
+            MarketplaceDetailTask _marketPlaceDetailTask = new MarketplaceDetailTask
+            {
+                ContentType = MarketplaceContentType.Applications,
+                ContentIdentifier = Constants.ProductId
+            };
+            _marketPlaceDetailTask.Show();
+        }
+
+        public static void ContactSupport()
+        {
+            EmailComposeTask emailComposeTask = new EmailComposeTask();
+            emailComposeTask.To = Constants.SupportEmail;
+            emailComposeTask.Subject = Constants.ApplicationName + " " + Constants.ApplicationVersion;
+            emailComposeTask.Show();
+        }
+
+        public static string GetLanguageCode(string name)
+        {
+            for (int i = 0; i < Language.TranslatableCollection.Count; i++)
+            {
+                Language language = Language.TranslatableCollection.ElementAt(i);
+                if (language.Name.Equals(name))
+                {
+                    return language.Value;
+                }
+            }
+            return string.Empty;
+        }
+
+        public static string GetLanguageName(string code)
+        {
+            for (int i = 0; i < Language.TranslatableCollection.Count; i++)
+            {
+                Language language = Language.TranslatableCollection.ElementAt(i);
+                if (language.Value.Equals(code))
+                {
+                    return language.Name;
+                }
+            }
+            return "Unknown";
+        }
+
+        public static void SupportLandscapeMode(PageOrientation orientation)
+        {
+            if ((orientation & PageOrientation.Landscape) == PageOrientation.Landscape)
+            {
+                SystemTray.IsVisible = false;
+            }
+            else
+            {
+                SystemTray.IsVisible = true;
+            }
+        }
+    }
+}
