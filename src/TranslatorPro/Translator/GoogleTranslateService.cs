@@ -110,12 +110,14 @@ namespace TranslatorPro.Translator
             {
                 JObject nonStrictJsonContainer = JObject.Parse(data);
 
-                // "sentences" must hold at least one entry, and only the first entry's "trans" is
-                // kept.
+                // Each sentence of the text has its own entry in "sentences"; their "trans" parts
+                // are joined, so a text of several sentences comes back whole.
                 JArray sentences = (JArray)nonStrictJsonContainer["sentences"];
 
-                JObject sentenceJsonObject = (JObject)sentences[0];
-                this.Translation = (String)sentenceJsonObject["trans"];
+                foreach (JObject sentenceJsonObject in sentences)
+                {
+                    this.Translation += (String)sentenceJsonObject["trans"];
+                }
 
                 JArray wordDictionary = (JArray)nonStrictJsonContainer["dict"];
 
@@ -194,7 +196,7 @@ namespace TranslatorPro.Translator
         private void TranslateAsyncV1(String from, String to, String text, EventHandler<TranslationCompletedEventArgs> callback)
         {
             // Only the text is URL-encoded; the language codes are inserted as given.
-            String url = BaseAddressV1 + "?" +
+            String url = ServiceUrl.Resolve(BaseAddressV1) + "?" +
                 String.Format("client={0}&text={1}&sl={2}&tl={3}&pc=0&sc=1", "client", HttpUtility.UrlEncode(text), from, to);
 
             WebClient client = new WebClient();
@@ -227,7 +229,7 @@ namespace TranslatorPro.Translator
         {
             // The API key and language codes go into the query string unencoded; only q is
             // URL-encoded.
-            String url = BaseAddressV2 + "?" +
+            String url = ServiceUrl.Resolve(BaseAddressV2) + "?" +
                 String.Format("key={0}&source={1}&target={2}&q={3}", apiKey, from, to, HttpUtility.UrlEncode(text));
 
 
