@@ -11,14 +11,6 @@ namespace PocketTranslator
     {
         public void Add(Item item, int maxCount)
         {
-            // Trimming drops the oldest entries from the front before the new one is added, so the
-            // list can reach maxCount + 1. For example, with 12 entries and maxCount 10, two are
-            // removed and the add leaves 11.
-            if (this.Count > maxCount)
-            {
-                this.RemoveRange(0, this.Count - maxCount);
-            }
-
             for (int i = 0; i < this.Count; i++)
             {
                 Item a = this[i];
@@ -31,6 +23,14 @@ namespace PocketTranslator
                 }
             }
 
+            // Trimming drops the oldest entries from the front before the new one is added, so the
+            // list never holds more than maxCount. For example, with 12 entries and maxCount 10,
+            // three are removed and the add leaves 10.
+            if (this.Count >= maxCount)
+            {
+                this.RemoveRange(0, this.Count - maxCount + 1);
+            }
+
             this.Add(item);
         }
 
@@ -39,11 +39,11 @@ namespace PocketTranslator
             public String Text { get; set; }
             public String From { get; set; }
             public String To { get; set; }
-            public Google.API.Translate.TranslateWordData Translation { get; set; }
+            public TranslatorPro.Translator.TranslationResult Translation { get; set; }
 
             public Item()
             {
-                Translation = new Google.API.Translate.TranslateWordData();
+                Translation = new TranslatorPro.Translator.TranslationResult();
             }
 
             /// <summary>

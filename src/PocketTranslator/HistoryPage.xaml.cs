@@ -28,7 +28,7 @@ namespace PocketTranslator
             isLoading = true;
 
             // History.Add appends new entries at the end, so reversing shows the newest first.
-            history.ItemsSource = ApplicationState.History.Reverse();
+            history.ItemsSource = Enumerable.Reverse(ApplicationState.History);
 
             // The "onSelect" query key must be present. "back" returns to the calling page and any
             // other value opens TranslatePage.
@@ -49,7 +49,7 @@ namespace PocketTranslator
             isLoading = true;
 
             ApplicationState.History = new History();
-            history.ItemsSource = ApplicationState.History.Reverse();
+            history.ItemsSource = Enumerable.Reverse(ApplicationState.History);
 
             isLoading = false;
         }

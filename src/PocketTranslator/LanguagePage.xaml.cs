@@ -1,10 +1,9 @@
 using System;
 using System.Linq;
 using System.Windows;
-using Google.API.Translate;
+using TranslatorPro.Translator;
 using Microsoft.Phone.Controls;
 using FlurryWP7SDK;
-using Google.API;
 
 namespace PocketTranslator
 {
@@ -38,7 +37,7 @@ namespace PocketTranslator
                 direction = "to";
             }
 
-            languages.ItemsSource = Language.TranslatableCollection;
+            languages.ItemsSource = Language.TranslatableList;
 
             // Forces the list to lay out its items so ScrollIntoView in SelectLanguage has
             // something to scroll to.
@@ -55,7 +54,7 @@ namespace PocketTranslator
 
         private void AddLanguages()
         {
-            var hash = Language.TranslatableCollection;
+            var hash = Language.TranslatableList;
             for (var i = 0; i < hash.Count; i++)
             {
                 languages.Items.Add(hash.ElementAt(i));

@@ -305,3 +305,296 @@ namespace PocketTranslator {
         }
     }
 }
+
+namespace PocketTranslator {
+
+    public partial class TranslatePage : Microsoft.Phone.Controls.PhoneApplicationPage {
+        /// <summary>
+        /// TitlePanel name.
+        /// </summary>
+        internal System.Windows.Controls.StackPanel TitlePanel;
+
+        /// <summary>
+        /// toTranslate name.
+        /// </summary>
+        internal System.Windows.Controls.TextBox toTranslate;
+
+        /// <summary>
+        /// translated name.
+        /// </summary>
+        internal System.Windows.Controls.TextBlock translated;
+
+        /// <summary>
+        /// fromLanguage name.
+        /// </summary>
+        internal System.Windows.Controls.Button fromLanguage;
+
+        /// <summary>
+        /// toLanguage name.
+        /// </summary>
+        internal System.Windows.Controls.Button toLanguage;
+
+        /// <summary>
+        /// translationProgress name.
+        /// </summary>
+        internal System.Windows.Controls.ProgressBar translationProgress;
+
+        /// <summary>
+        /// UseTranslationScreen name.
+        /// </summary>
+        internal System.Windows.Controls.Grid UseTranslationScreen;
+
+        private bool _contentLoaded;
+
+        /// <summary>
+        /// InitializeComponent
+        /// </summary>
+        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public void InitializeComponent() {
+            if (_contentLoaded) {
+                return;
+            }
+            _contentLoaded = true;
+            System.Windows.Application.LoadComponent(this, new System.Uri("/PocketTranslator;component/View/TranslatePage.xaml", System.UriKind.Relative));
+            this.TitlePanel = ((System.Windows.Controls.StackPanel)(this.FindName("TitlePanel")));
+            this.toTranslate = ((System.Windows.Controls.TextBox)(this.FindName("toTranslate")));
+            this.translated = ((System.Windows.Controls.TextBlock)(this.FindName("translated")));
+            this.fromLanguage = ((System.Windows.Controls.Button)(this.FindName("fromLanguage")));
+            this.toLanguage = ((System.Windows.Controls.Button)(this.FindName("toLanguage")));
+            this.translationProgress = ((System.Windows.Controls.ProgressBar)(this.FindName("translationProgress")));
+            this.UseTranslationScreen = ((System.Windows.Controls.Grid)(this.FindName("UseTranslationScreen")));
+        }
+    }
+}
+
+namespace PocketTranslator {
+
+    public partial class HistoryPage : Microsoft.Phone.Controls.PhoneApplicationPage {
+        /// <summary>
+        /// LayoutRoot name.
+        /// </summary>
+        internal System.Windows.Controls.Grid LayoutRoot;
+
+        /// <summary>
+        /// TitlePanel name.
+        /// </summary>
+        internal System.Windows.Controls.StackPanel TitlePanel;
+
+        /// <summary>
+        /// PoweredBy name.
+        /// </summary>
+        internal System.Windows.Controls.TextBlock PoweredBy;
+
+        /// <summary>
+        /// PageTitle name.
+        /// </summary>
+        internal System.Windows.Controls.TextBlock PageTitle;
+
+        /// <summary>
+        /// ContentPanel name.
+        /// </summary>
+        internal System.Windows.Controls.Grid ContentPanel;
+
+        /// <summary>
+        /// history name.
+        /// </summary>
+        internal System.Windows.Controls.ListBox history;
+
+        /// <summary>
+        /// ClearHistory name.
+        /// </summary>
+        internal Microsoft.Phone.Shell.ApplicationBarMenuItem ClearHistory;
+
+        private bool _contentLoaded;
+
+        /// <summary>
+        /// InitializeComponent
+        /// </summary>
+        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public void InitializeComponent() {
+            if (_contentLoaded) {
+                return;
+            }
+            _contentLoaded = true;
+            System.Windows.Application.LoadComponent(this, new System.Uri("/PocketTranslator;component/View/HistoryPage.xaml", System.UriKind.Relative));
+            this.LayoutRoot = ((System.Windows.Controls.Grid)(this.FindName("LayoutRoot")));
+            this.TitlePanel = ((System.Windows.Controls.StackPanel)(this.FindName("TitlePanel")));
+            this.PoweredBy = ((System.Windows.Controls.TextBlock)(this.FindName("PoweredBy")));
+            this.PageTitle = ((System.Windows.Controls.TextBlock)(this.FindName("PageTitle")));
+            this.ContentPanel = ((System.Windows.Controls.Grid)(this.FindName("ContentPanel")));
+            this.history = ((System.Windows.Controls.ListBox)(this.FindName("history")));
+            this.ClearHistory = ((Microsoft.Phone.Shell.ApplicationBarMenuItem)(this.FindName("ClearHistory")));
+        }
+    }
+}
+
+namespace PocketTranslator {
+
+    public partial class LanguagePage : Microsoft.Phone.Controls.PhoneApplicationPage {
+        /// <summary>
+        /// LayoutRoot name.
+        /// </summary>
+        internal System.Windows.Controls.Grid LayoutRoot;
+
+        /// <summary>
+        /// TitlePanel name.
+        /// </summary>
+        internal System.Windows.Controls.StackPanel TitlePanel;
+
+        /// <summary>
+        /// PoweredBy name.
+        /// </summary>
+        internal System.Windows.Controls.TextBlock PoweredBy;
+
+        /// <summary>
+        /// PageTitle name.
+        /// </summary>
+        internal System.Windows.Controls.TextBlock PageTitle;
+
+        /// <summary>
+        /// ContentPanel name.
+        /// </summary>
+        internal System.Windows.Controls.Grid ContentPanel;
+
+        /// <summary>
+        /// languages name.
+        /// </summary>
+        internal System.Windows.Controls.ListBox languages;
+
+        private bool _contentLoaded;
+
+        /// <summary>
+        /// InitializeComponent
+        /// </summary>
+        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public void InitializeComponent() {
+            if (_contentLoaded) {
+                return;
+            }
+            _contentLoaded = true;
+            System.Windows.Application.LoadComponent(this, new System.Uri("/PocketTranslator;component/View/LanguagePage.xaml", System.UriKind.Relative));
+            this.LayoutRoot = ((System.Windows.Controls.Grid)(this.FindName("LayoutRoot")));
+            this.TitlePanel = ((System.Windows.Controls.StackPanel)(this.FindName("TitlePanel")));
+            this.PoweredBy = ((System.Windows.Controls.TextBlock)(this.FindName("PoweredBy")));
+            this.PageTitle = ((System.Windows.Controls.TextBlock)(this.FindName("PageTitle")));
+            this.ContentPanel = ((System.Windows.Controls.Grid)(this.FindName("ContentPanel")));
+            this.languages = ((System.Windows.Controls.ListBox)(this.FindName("languages")));
+        }
+    }
+}
+
+namespace PocketTranslator.View {
+
+    public partial class SettingsPage : Microsoft.Phone.Controls.PhoneApplicationPage {
+        /// <summary>
+        /// LayoutRoot name.
+        /// </summary>
+        internal System.Windows.Controls.Grid LayoutRoot;
+
+        /// <summary>
+        /// TitlePanel name.
+        /// </summary>
+        internal System.Windows.Controls.StackPanel TitlePanel;
+
+        /// <summary>
+        /// PoweredBy name.
+        /// </summary>
+        internal System.Windows.Controls.TextBlock PoweredBy;
+
+        /// <summary>
+        /// PageTitle name.
+        /// </summary>
+        internal System.Windows.Controls.TextBlock PageTitle;
+
+        /// <summary>
+        /// ContentPanel name.
+        /// </summary>
+        internal System.Windows.Controls.Grid ContentPanel;
+
+        /// <summary>
+        /// Menu name.
+        /// </summary>
+        internal System.Windows.Controls.RadioButton Menu;
+
+        /// <summary>
+        /// Translate name.
+        /// </summary>
+        internal System.Windows.Controls.RadioButton Translate;
+
+        /// <summary>
+        /// History name.
+        /// </summary>
+        internal System.Windows.Controls.RadioButton History;
+
+        /// <summary>
+        /// Phrases name.
+        /// </summary>
+        internal System.Windows.Controls.RadioButton Phrases;
+
+        /// <summary>
+        /// About name.
+        /// </summary>
+        internal System.Windows.Controls.Button About;
+
+        /// <summary>
+        /// TrialMessage name.
+        /// </summary>
+        internal System.Windows.Controls.TextBlock TrialMessage;
+
+        private bool _contentLoaded;
+
+        /// <summary>
+        /// InitializeComponent
+        /// </summary>
+        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public void InitializeComponent() {
+            if (_contentLoaded) {
+                return;
+            }
+            _contentLoaded = true;
+            System.Windows.Application.LoadComponent(this, new System.Uri("/PocketTranslator;component/View/SettingsPage.xaml", System.UriKind.Relative));
+            this.LayoutRoot = ((System.Windows.Controls.Grid)(this.FindName("LayoutRoot")));
+            this.TitlePanel = ((System.Windows.Controls.StackPanel)(this.FindName("TitlePanel")));
+            this.PoweredBy = ((System.Windows.Controls.TextBlock)(this.FindName("PoweredBy")));
+            this.PageTitle = ((System.Windows.Controls.TextBlock)(this.FindName("PageTitle")));
+            this.ContentPanel = ((System.Windows.Controls.Grid)(this.FindName("ContentPanel")));
+            this.Menu = ((System.Windows.Controls.RadioButton)(this.FindName("Menu")));
+            this.Translate = ((System.Windows.Controls.RadioButton)(this.FindName("Translate")));
+            this.History = ((System.Windows.Controls.RadioButton)(this.FindName("History")));
+            this.Phrases = ((System.Windows.Controls.RadioButton)(this.FindName("Phrases")));
+            this.About = ((System.Windows.Controls.Button)(this.FindName("About")));
+            this.TrialMessage = ((System.Windows.Controls.TextBlock)(this.FindName("TrialMessage")));
+        }
+    }
+}
+
+namespace PocketTranslator.View {
+
+    public partial class FullscreenViewPage : Microsoft.Phone.Controls.PhoneApplicationPage {
+        /// <summary>
+        /// LayoutRoot name.
+        /// </summary>
+        internal System.Windows.Controls.Grid LayoutRoot;
+
+        /// <summary>
+        /// Translation name.
+        /// </summary>
+        internal System.Windows.Controls.TextBlock Translation;
+
+        private bool _contentLoaded;
+
+        /// <summary>
+        /// InitializeComponent
+        /// </summary>
+        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public void InitializeComponent() {
+            if (_contentLoaded) {
+                return;
+            }
+            _contentLoaded = true;
+            System.Windows.Application.LoadComponent(this, new System.Uri("/PocketTranslator;component/View/FullscreenViewPage.xaml", System.UriKind.Relative));
+            this.LayoutRoot = ((System.Windows.Controls.Grid)(this.FindName("LayoutRoot")));
+            this.Translation = ((System.Windows.Controls.TextBlock)(this.FindName("Translation")));
+        }
+    }
+}

@@ -4,7 +4,6 @@ using System.Linq;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
 using PocketTranslator.ViewModel;
-using Google.API.Translate;
 using System.ComponentModel;
 using System.IO.IsolatedStorage;
 using PocketTranslator;
@@ -63,7 +62,7 @@ namespace PocketTranslator
                     toLanguage.Content = ApplicationState.To;
                     // Clears the old result so that nothing stale is shown while the new request
                     // is running.
-                    model.TranslationData = new TranslateWordData();
+                    model.TranslationData = new TranslationResult();
                     Translate();
                 }
 
@@ -172,7 +171,7 @@ namespace PocketTranslator
                     //Clear translation
                     toTranslate.Text = string.Empty;
                     translated.Text = string.Empty;
-                    model.TranslationData = new TranslateWordData();
+                    model.TranslationData = new TranslationResult();
                 }
             }
         }
@@ -201,7 +200,7 @@ namespace PocketTranslator
                     {
                         if (e.Error == null && e.Translation != null)
                         {
-                            TranslateWordData transData = new TranslateWordData()
+                            TranslationResult transData = new TranslationResult()
                             {
                                 Translation = e.Translation.Translation,
                                 Adjective = e.Translation.Adjective,
@@ -277,7 +276,7 @@ namespace PocketTranslator
         /// Display a translation to the text box
         /// </summary>
         /// <param name="translation">Translate word data</param>
-        private void DisplayTranslation(TranslateWordData translation)
+        private void DisplayTranslation(TranslationResult translation)
         {
             translated.Text = string.Empty;
             translated.Inlines.Clear();
@@ -328,7 +327,7 @@ namespace PocketTranslator
                 toTranslate.Text = translated.Text;
                 translated.Text = swap;
 
-                model.TranslationData = new TranslateWordData();
+                model.TranslationData = new TranslationResult();
                 model.TranslationData.Translation = translated.Text;
             }
             else if (model.TranslationData != null &&
@@ -340,7 +339,7 @@ namespace PocketTranslator
                 translated.Text = toTranslate.Text;
                 toTranslate.Text = model.TranslationData.Translation;
 
-                model.TranslationData = new TranslateWordData();
+                model.TranslationData = new TranslationResult();
                 model.TranslationData.Translation = translated.Text;
             }
             else
@@ -350,7 +349,7 @@ namespace PocketTranslator
                 toTranslate.Text = string.Empty;
                 translated.Text = string.Empty;
                 translated.Inlines.Clear();
-                model.TranslationData = new TranslateWordData();
+                model.TranslationData = new TranslationResult();
             }
         }
 

@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using Google.API.Translate;
+using TranslatorPro.Translator;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
 using Microsoft.Phone.Tasks;
@@ -35,12 +35,12 @@ namespace PocketTranslator
 
         public static string GetLanguageCode(string name)
         {
-            for (int i = 0; i < Language.TranslatableCollection.Count; i++)
+            for (int i = 0; i < Language.TranslatableList.Count; i++)
             {
-                Language language = Language.TranslatableCollection.ElementAt(i);
+                Language language = Language.TranslatableList.ElementAt(i);
                 if (language.Name.Equals(name))
                 {
-                    return language.Value;
+                    return language.Code;
                 }
             }
             return string.Empty;
@@ -48,10 +48,10 @@ namespace PocketTranslator
 
         public static string GetLanguageName(string code)
         {
-            for (int i = 0; i < Language.TranslatableCollection.Count; i++)
+            for (int i = 0; i < Language.TranslatableList.Count; i++)
             {
-                Language language = Language.TranslatableCollection.ElementAt(i);
-                if (language.Value.Equals(code))
+                Language language = Language.TranslatableList.ElementAt(i);
+                if (language.Code.Equals(code))
                 {
                     return language.Name;
                 }

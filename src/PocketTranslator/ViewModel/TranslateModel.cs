@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.IO.IsolatedStorage;
-using Google.API.Translate;
+using TranslatorPro.Translator;
 
 namespace PocketTranslator.ViewModel
 {
@@ -10,11 +10,11 @@ namespace PocketTranslator.ViewModel
         public TranslateModel()
         {
             Text = String.Empty;
-            TranslationData = new TranslateWordData();
+            TranslationData = new TranslationResult();
         }
 
         public String Text { get; set; }
-        public TranslateWordData TranslationData { get; set; }
+        public TranslationResult TranslationData { get; set; }
 
         /// <summary>
         /// True only once a trial copy has used 10 or more translations. At 9 it is still false.
@@ -62,7 +62,7 @@ namespace PocketTranslator.ViewModel
 
             if (IsolatedStorageSettings.ApplicationSettings.Contains("TranslationData"))
             {
-                TranslationData = (TranslateWordData)IsolatedStorageSettings.ApplicationSettings["TranslationData"];
+                TranslationData = (TranslationResult)IsolatedStorageSettings.ApplicationSettings["TranslationData"];
             }
         }
 
