@@ -8,14 +8,14 @@ namespace PocketTranslator
     public class AppResources
     {
         /// <summary>
-        /// Strings has an internal setter, so only this assembly can replace the resource object
-        /// that bindings read.
+        /// LocalizedResources has an internal setter, so only this assembly can replace the resource
+        /// object that bindings read.
         /// </summary>
         public AppResources()
         {
-            Strings = new Strings();
+            LocalizedResources = new Strings();
         }
 
-        public Strings Strings { get; internal set; }
+        public Strings LocalizedResources { get; internal set; }
     }
 }
