@@ -158,9 +158,9 @@ namespace WindowsPhone
             PhoneApplicationPage page = Page;
             ApplicationBar bar = page.ApplicationBar;
             return (object)Visible(page).FirstOrDefault(e => (e as FrameworkElement)?.Name == nameOrText)
-                ?? Visible(page).FirstOrDefault(e => string.Equals(TextOf(e), nameOrText, StringComparison.OrdinalIgnoreCase))
+                ?? Visible(page).FirstOrDefault(e => TextOf(e) == nameOrText)
                 ?? (object)bar?.Buttons.Cast<ApplicationBarMenuItem>().Concat(bar.MenuItems.Cast<ApplicationBarMenuItem>())
-                    .FirstOrDefault(i => string.Equals(i.Text, nameOrText, StringComparison.OrdinalIgnoreCase) || page.FindName(nameOrText) == i);
+                    .FirstOrDefault(i => i.Text == nameOrText || page.FindName(nameOrText) == i);
         }
 
         static IEnumerable<UIElement> Visible(UIElement element)

@@ -80,7 +80,6 @@ namespace Microsoft.Phone.Shell
 
     public class ApplicationBarIconButton : ApplicationBarMenuItem
     {
-        public Uri IconUri { get; set; }
     }
 
     public static class SystemTray
