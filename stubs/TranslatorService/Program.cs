@@ -1,8 +1,10 @@
 // Stand-in of the translation services that PocketTranslator calls: Google Translate V1
-// (/translate_a/t) and V2 (/language/translate/v2). It serves them on 127.0.0.1 and computes each
-// answer from the request, word by word through dictionary.json beside it.
+// (/translate_a/t) and V2 (/language/translate/v2), and Microsoft Translator's speech
+// (/V2/Http.svc/Speak). It serves them on 127.0.0.1 and computes each answer from the request:
+// translations word by word through dictionary.json beside it, speech by Debian's espeak-ng.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -50,7 +52,8 @@ namespace TranslatorService
         static void Answer(Vocabulary vocabulary, HttpListenerContext context)
         {
             var query = HttpUtility.ParseQueryString(context.Request.Url.Query);
-            object answer;
+            object answer = null;
+            byte[] wav = null;
             switch (context.Request.Url.AbsolutePath)
             {
                 case "/translate_a/t":
@@ -59,19 +62,56 @@ namespace TranslatorService
                 case "/language/translate/v2":
                     answer = vocabulary.TranslateV2(query["source"], query["target"], query["q"] ?? "");
                     break;
+                case "/V2/Http.svc/Speak":
+                    wav = Speak(query["text"] ?? "", query["language"] ?? "");
+                    break;
                 default:
                     context.Response.StatusCode = 404;
                     context.Response.Close();
                     return;
             }
-            if (answer == null)
+            if (answer == null && wav == null)
             {
                 context.Response.StatusCode = 400;
                 context.Response.Close();
                 return;
             }
-            context.Response.ContentType = "application/json; charset=utf-8";
-            context.Response.Close(Encoding.UTF8.GetBytes(JsonSerializer.Serialize(answer)), false);
+            context.Response.ContentType = wav != null ? "audio/wav" : "application/json; charset=utf-8";
+            context.Response.Close(wav ?? Encoding.UTF8.GetBytes(JsonSerializer.Serialize(answer)), false);
+        }
+
+        /// <summary>
+        /// The text spoken by espeak-ng as a WAV, in the voice that the language code names, else
+        /// the part before '-'; null where espeak-ng has no such voice.
+        /// </summary>
+        static byte[] Speak(string text, string language)
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                foreach (string voice in new[] { language, language.Split('-')[0] }.Distinct())
+                {
+                    var start = new ProcessStartInfo("espeak-ng") { RedirectStandardError = true };
+                    foreach (string argument in new[] { "-v", voice, "-w", file, "--", text })
+                    {
+                        start.ArgumentList.Add(argument);
+                    }
+                    using (Process espeak = Process.Start(start))
+                    {
+                        espeak.StandardError.ReadToEnd();
+                        espeak.WaitForExit();
+                        if (espeak.ExitCode == 0)
+                        {
+                            return File.ReadAllBytes(file);
+                        }
+                    }
+                }
+                return null;
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
     }
 
