@@ -44,11 +44,11 @@ namespace System.Windows
         }
 
         /// <summary>
-        /// Offers an exception that a handler let through to UnhandledException; true when handled.
+        /// Raises UnhandledException for an exception that a handler let through; true when handled.
         /// </summary>
-        internal bool Handle(Exception exception)
+        internal bool Handle()
         {
-            var args = new ApplicationUnhandledExceptionEventArgs(exception);
+            var args = new ApplicationUnhandledExceptionEventArgs();
             UnhandledException?.Invoke(this, args);
             return args.Handled;
         }
@@ -56,13 +56,6 @@ namespace System.Windows
 
     public class ApplicationUnhandledExceptionEventArgs : EventArgs
     {
-        public ApplicationUnhandledExceptionEventArgs(Exception exception)
-        {
-            ExceptionObject = exception;
-        }
-
-        public Exception ExceptionObject { get; }
-
         public bool Handled { get; set; }
     }
 

@@ -14,12 +14,6 @@ namespace System.Windows.Navigation
 {
     public class NavigationEventArgs : EventArgs
     {
-        public NavigationEventArgs(Uri uri)
-        {
-            Uri = uri;
-        }
-
-        public Uri Uri { get; }
     }
 
     public class NavigatingCancelEventArgs : CancelEventArgs
@@ -28,12 +22,6 @@ namespace System.Windows.Navigation
 
     public class NavigationFailedEventArgs : EventArgs
     {
-        public NavigationFailedEventArgs(Uri uri)
-        {
-            Uri = uri;
-        }
-
-        public Uri Uri { get; }
     }
 
     public sealed class NavigationContext
@@ -168,7 +156,7 @@ namespace Microsoft.Phone.Controls
 
         public void GoBack()
         {
-            Dispatcher.BeginInvoke(() => Show(backStack.Pop(), null, false));
+            Dispatcher.BeginInvoke(() => Show(backStack.Pop(), false));
         }
 
         void Open(Uri source)
@@ -178,7 +166,7 @@ namespace Microsoft.Phone.Controls
             if (type == null)
             {
                 WindowsPhone.Phone.Write("navigation failed: " + source);
-                NavigationFailed?.Invoke(this, new NavigationFailedEventArgs(source));
+                NavigationFailed?.Invoke(this, new NavigationFailedEventArgs());
                 return;
             }
             var page = (PhoneApplicationPage)Activator.CreateInstance(type);
@@ -189,12 +177,12 @@ namespace Microsoft.Phone.Controls
                 page.NavigationContext.QueryString[Uri.UnescapeDataString(keyValue[0])] =
                     keyValue.Length > 1 ? Uri.UnescapeDataString(keyValue[1]) : string.Empty;
             }
-            Show(page, source, true);
+            Show(page, true);
         }
 
-        void Show(PhoneApplicationPage page, Uri source, bool forward)
+        void Show(PhoneApplicationPage page, bool forward)
         {
-            var args = new NavigationEventArgs(source);
+            var args = new NavigationEventArgs();
             if (Content is PhoneApplicationPage previous)
             {
                 previous.NavigatingFrom(new NavigatingCancelEventArgs());

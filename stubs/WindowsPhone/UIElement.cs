@@ -241,7 +241,7 @@ namespace System.Windows.Threading
                     catch (Exception e)
                     {
                         Phone.Write("unhandled exception: " + e);
-                        if (Application.Current == null || !Application.Current.Handle(e))
+                        if (Application.Current == null || !Application.Current.Handle())
                         {
                             throw;
                         }

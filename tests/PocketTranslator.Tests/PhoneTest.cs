@@ -3,6 +3,7 @@ using System.IO;
 using System.IO.IsolatedStorage;
 using Microsoft.Phone.Marketplace;
 using WindowsPhone;
+using Xunit;
 
 namespace PocketTranslator.Tests
 {
@@ -29,11 +30,15 @@ namespace PocketTranslator.Tests
             get { return phone.Screen(); }
         }
 
+        /// <summary>
+        /// The app marks every exception handled, so one that reached the phone fails the test here.
+        /// </summary>
         public virtual void Dispose()
         {
             phone.Quit();
             File.Delete(settingsFile);
             LicenseInformation.SetTrialForTest(true);
+            Assert.DoesNotContain(phone.Log, line => line.StartsWith("unhandled exception"));
         }
     }
 }

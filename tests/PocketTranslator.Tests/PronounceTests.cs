@@ -11,8 +11,8 @@ namespace PocketTranslator.Tests
 
         public override void Dispose()
         {
-            base.Dispose();
             service.Dispose();
+            base.Dispose();
         }
 
         double PronounceTranslationOf(string text)

@@ -13,8 +13,8 @@ namespace PocketTranslator.Tests
 
         public override void Dispose()
         {
-            base.Dispose();
             service.Dispose();
+            base.Dispose();
         }
 
         void OpenTranslatePage()
