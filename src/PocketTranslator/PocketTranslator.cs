@@ -309,6 +309,7 @@ namespace PocketTranslator {
 namespace PocketTranslator {
 
     public partial class TranslatePage : Microsoft.Phone.Controls.PhoneApplicationPage {
+
         /// <summary>
         /// TitlePanel name.
         /// </summary>
@@ -370,6 +371,7 @@ namespace PocketTranslator {
 namespace PocketTranslator {
 
     public partial class HistoryPage : Microsoft.Phone.Controls.PhoneApplicationPage {
+
         /// <summary>
         /// LayoutRoot name.
         /// </summary>
@@ -431,6 +433,7 @@ namespace PocketTranslator {
 namespace PocketTranslator {
 
     public partial class LanguagePage : Microsoft.Phone.Controls.PhoneApplicationPage {
+
         /// <summary>
         /// LayoutRoot name.
         /// </summary>
@@ -486,6 +489,7 @@ namespace PocketTranslator {
 namespace PocketTranslator.View {
 
     public partial class SettingsPage : Microsoft.Phone.Controls.PhoneApplicationPage {
+
         /// <summary>
         /// LayoutRoot name.
         /// </summary>
@@ -571,6 +575,7 @@ namespace PocketTranslator.View {
 namespace PocketTranslator.View {
 
     public partial class FullscreenViewPage : Microsoft.Phone.Controls.PhoneApplicationPage {
+
         /// <summary>
         /// LayoutRoot name.
         /// </summary>
