@@ -54,14 +54,7 @@ namespace System.Windows.Controls
         public object Content
         {
             get { return content; }
-            set
-            {
-                content = value;
-                if (value is FrameworkElement element)
-                {
-                    element.Parent = this;
-                }
-            }
+            set { content = Adopt(value); }
         }
     }
 
@@ -73,14 +66,7 @@ namespace System.Windows.Controls
         public UIElement Content
         {
             get { return content; }
-            set
-            {
-                content = value;
-                if (value is FrameworkElement element)
-                {
-                    element.Parent = this;
-                }
-            }
+            set { content = Adopt(value); }
         }
     }
 
@@ -95,11 +81,7 @@ namespace System.Windows.Controls
 
         protected override void InsertItem(int index, UIElement item)
         {
-            base.InsertItem(index, item);
-            if (item is FrameworkElement element)
-            {
-                element.Parent = owner;
-            }
+            base.InsertItem(index, owner.Adopt(item));
         }
     }
 

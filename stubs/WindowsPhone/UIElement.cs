@@ -114,6 +114,18 @@ namespace System.Windows
             return null;
         }
 
+        /// <summary>
+        /// Makes this the parent of a child element; returns the child.
+        /// </summary>
+        internal T Adopt<T>(T child)
+        {
+            if (child is FrameworkElement element)
+            {
+                element.Parent = this;
+            }
+            return child;
+        }
+
         internal void RaiseLoaded()
         {
             Loaded?.Invoke(this, new RoutedEventArgs());
