@@ -9,6 +9,7 @@ using System.IO.IsolatedStorage;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Navigation;
 using System.Windows.Threading;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
@@ -106,7 +107,10 @@ namespace WindowsPhone
 
         public void Pick(string listName, int index)
         {
-            var list = (ListBox)Find(listName);
+            if (!(Find(listName) is ListBox list) || index < 0 || index >= list.Items.Count)
+            {
+                throw new ArgumentException("Nothing to pick: " + listName + " " + index);
+            }
             Do(() => list.SelectedIndex = index);
         }
 
@@ -135,7 +139,7 @@ namespace WindowsPhone
         }
 
         /// <summary>
-        /// Closes the app: Closing raised, settings saved to their file.
+        /// Closes the app: the page left, Closing raised, settings saved to their file.
         /// </summary>
         public void Quit()
         {
@@ -147,10 +151,27 @@ namespace WindowsPhone
 
         void Close()
         {
+            Page?.NavigatedFrom(new NavigationEventArgs());
             PhoneApplicationService.Current.RaiseClosing();
             IsolatedStorageSettings.ApplicationSettings.Save();
             frame = null;
             Write("app closed");
+        }
+
+        /// <summary>
+        /// The user leaves the app for a launcher and comes straight back: the page left,
+        /// Deactivated raised, settings saved, the launcher logged, Activated raised, the same
+        /// page shown again.
+        /// </summary>
+        internal static void Leave(string launcher)
+        {
+            var page = PhoneApplicationFrame.Current.Content as PhoneApplicationPage;
+            page?.NavigatedFrom(new NavigationEventArgs());
+            PhoneApplicationService.Current.RaiseDeactivated();
+            IsolatedStorageSettings.ApplicationSettings.Save();
+            Write(launcher);
+            PhoneApplicationService.Current.RaiseActivated();
+            page?.NavigatedTo(new NavigationEventArgs());
         }
 
         public object Find(string nameOrText)

@@ -26,8 +26,9 @@ namespace Microsoft.Phone.Shell
     }
 
     /// <summary>
-    /// The application's lifetime object: the phone raises Launching when it starts the app and
-    /// Closing when the app ends.
+    /// The application's lifetime object: the phone raises Launching when it starts the app,
+    /// Deactivated and Activated when the user leaves it for a launcher and comes back, and Closing
+    /// when the app ends.
     /// </summary>
     public class PhoneApplicationService
     {
@@ -50,6 +51,16 @@ namespace Microsoft.Phone.Shell
         internal void RaiseLaunching()
         {
             Launching?.Invoke(this, new LaunchingEventArgs());
+        }
+
+        internal void RaiseActivated()
+        {
+            Activated?.Invoke(this, new ActivatedEventArgs());
+        }
+
+        internal void RaiseDeactivated()
+        {
+            Deactivated?.Invoke(this, new DeactivatedEventArgs());
         }
 
         internal void RaiseClosing()

@@ -1,6 +1,7 @@
-// Stand-in of the Windows Phone 7.1 runtime's launchers (recorded in the phone's log with their
-// fields), the marketplace licence (always a trial unless a test sets it), the Flurry analytics SDK
-// (recorded, nothing sent) and XNA's SoundEffect (a played sound is logged with its duration).
+// Stand-in of the Windows Phone 7.1 runtime's launchers (each leaves the app for a moment and is
+// recorded in the phone's log with its fields), the marketplace licence (always a trial unless a
+// test sets it), the Flurry analytics SDK (recorded, nothing sent) and XNA's SoundEffect (a played
+// sound is logged with its duration).
 using System;
 using System.IO;
 using System.Linq;
@@ -14,12 +15,14 @@ namespace Microsoft.Phone.Tasks
     public abstract class LauncherTask
     {
         /// <summary>
-        /// Writes the task and its fields to the phone's log.
+        /// After the current handler, the app is left for the task, which is written with its
+        /// fields to the phone's log, and the user comes straight back.
         /// </summary>
         public void Show()
         {
-            WindowsPhone.Phone.Write(GetType().Name + ": " + string.Join(", ",
-                GetType().GetProperties().Select(p => p.Name + "=" + p.GetValue(this))));
+            string line = GetType().Name + ": " + string.Join(", ",
+                GetType().GetProperties().Select(p => p.Name + "=" + p.GetValue(this)));
+            System.Windows.Threading.Dispatcher.Ui.BeginInvoke(() => WindowsPhone.Phone.Leave(line));
         }
     }
 
@@ -73,7 +76,7 @@ namespace Microsoft.Phone.Marketplace
             return trial;
         }
 
-        public static void SetTrialForTest(bool isTrial)
+        internal static void SetTrialForTest(bool isTrial)
         {
             trial = isTrial;
         }

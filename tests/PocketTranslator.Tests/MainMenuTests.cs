@@ -68,17 +68,27 @@ namespace PocketTranslator.Tests
         [Fact]
         public void LanguagesAndTranslationCountSurviveARestart()
         {
-            Launch();
-            ApplicationState.From = "German";
-            ApplicationState.To = "Spanish";
-            ApplicationState.TranslationsUsed = 3;
-            phone.Quit();
+            using (new LocalService())
+            {
+                Launch();
+                ApplicationState.From = "English";
+                ApplicationState.To = "Spanish";
+                ApplicationState.TranslationsUsed = 3;
+                phone.Tap("Continue");
+                phone.Tap("Translate");
+                phone.Type("toTranslate", "My friend");
+                phone.Tap("translate");
+                phone.Quit();
 
-            Launch();
+                Launch();
+            }
 
-            Assert.Equal("German", ApplicationState.From);
+            Assert.Equal("English", ApplicationState.From);
             Assert.Equal("Spanish", ApplicationState.To);
-            Assert.Contains("Translations left: 7", Screen);
+            Assert.Contains("Translations left: 6", Screen);
+            phone.Tap("Continue");
+            phone.Tap("Translate");
+            Assert.Contains("toTranslate: \"My friend\"\nMi amigo", Screen.Replace("\r", ""));
         }
     }
 }

@@ -88,7 +88,12 @@ namespace PocketTranslator.Tests
 
             Assert.Equal("eau 9", Text("translated"));
             Assert.Contains(phone.Log, line => line.StartsWith("MessageBox \"Trial expired\" (OKCancel)"));
-            Assert.Equal("MarketplaceDetailTask: ContentType=Applications, ContentIdentifier=YOUR_MARKETPLACE_PRODUCT_ID", phone.Log.Last());
+            Assert.Equal(new[]
+            {
+                "analytics: session ended",
+                "MarketplaceDetailTask: ContentType=Applications, ContentIdentifier=YOUR_MARKETPLACE_PRODUCT_ID",
+                "analytics: session started",
+            }, phone.Log.TakeLast(3));
         }
 
         [Fact]

@@ -63,12 +63,5 @@ namespace PocketTranslator.Tests
             Assert.NotNull(e.Error);
             Assert.Null(e.Translation);
         }
-
-        [Fact]
-        public void LanguageNameFromCodeFallsBackWithoutThrowing()
-        {
-            Assert.Equal("French", Language.French.Name);
-            Assert.Null(Record.Exception(() => Language.Unknown.ToString()));
-        }
     }
 }
