@@ -55,9 +55,9 @@ namespace PocketTranslator
                 Debugger.Break();
             }
 
-            // Marking every uncaught exception handled keeps the app running instead of
-            // terminating it.
-            e.Handled = true;
+            // Left unhandled, the exception ends the app instead of leaving it running in a broken
+            // state.
+            e.Handled = false;
         }
 
         // Initialize the phone application.

@@ -38,6 +38,10 @@ namespace PocketTranslator
             // shown passes it.
             onSelectAction = NavigationContext.QueryString["onSelect"];
 
+            // Coming back from the translate page, the last pick is cleared so that the same
+            // phrase can be picked again.
+            _phrasesListbox.SelectedIndex = -1;
+
             isLoading = false;
         }
 

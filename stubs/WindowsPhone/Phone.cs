@@ -63,9 +63,22 @@ namespace WindowsPhone
             });
         }
 
+        /// <summary>
+        /// Runs the app's work until it is idle. An exception the app leaves unhandled ends it at
+        /// once, with no Closing.
+        /// </summary>
         public void RunUntilIdle()
         {
-            Dispatcher.Ui.RunUntilIdle();
+            try
+            {
+                Dispatcher.Ui.RunUntilIdle();
+            }
+            catch (Exception)
+            {
+                Dispatcher.Ui.Clear();
+                frame = null;
+                Write("app ended by an unhandled exception");
+            }
         }
 
         void Do(Action action)

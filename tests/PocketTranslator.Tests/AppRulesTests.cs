@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Windows;
 using Microsoft.Phone.Marketplace;
 using PocketTranslator.ViewModel;
 using Xunit;
@@ -68,6 +69,14 @@ namespace PocketTranslator.Tests
 
             model.TranslationData.Noun.Add("livre");
             Assert.False(model.IsSentenceTranslated());
+        }
+
+        [Fact]
+        public void AnUncaughtExceptionIsLeftToEndTheApp()
+        {
+            new App();
+
+            Assert.False(Application.Current.Handle());
         }
 
         [Fact]

@@ -31,7 +31,7 @@ namespace PocketTranslator.Tests
         }
 
         /// <summary>
-        /// The app marks every exception handled, so one that reached the phone fails the test here.
+        /// An exception that reached the phone fails the test here, even one the app ended on.
         /// </summary>
         public virtual void Dispose()
         {

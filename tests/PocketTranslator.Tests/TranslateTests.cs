@@ -141,7 +141,7 @@ namespace PocketTranslator.Tests
         }
 
         [Fact]
-        public void PickedPhraseIsTranslatedFromEnglish()
+        public void PickedPhraseIsTranslatedFromEnglishAndCanBePickedAgain()
         {
             Launch();
             ApplicationState.From = "German";
@@ -154,6 +154,10 @@ namespace PocketTranslator.Tests
             Assert.StartsWith("== TranslatePage ==", Screen);
             Assert.Equal("English", Text("fromLanguage"));
             Assert.Equal("Où est le gare?", Text("translated"));
+
+            phone.Back();
+            phone.Pick("_phrasesListbox", 6);
+            Assert.StartsWith("== TranslatePage ==", Screen);
         }
 
         [Fact]
