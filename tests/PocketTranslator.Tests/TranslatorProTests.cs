@@ -32,6 +32,10 @@ namespace PocketTranslator.Tests
             Assert.Equal(new[] { "livre", "bouquin" }, e.Translation.Noun);
             Assert.Equal(new[] { "réserver" }, e.Translation.Verb);
             Assert.Empty(e.Translation.Adjective);
+
+            var withoutSentences = new GoogleTranslateService.GoogleTranslateV1Response("{\"dict\":[{\"pos\":\"noun\",\"terms\":[\"livre\"]}]}");
+            Assert.Equal("", withoutSentences.Translation);
+            Assert.Equal(new[] { "livre" }, withoutSentences.Noun);
         }
 
         [Fact]

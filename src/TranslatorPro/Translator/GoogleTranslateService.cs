@@ -111,12 +111,16 @@ namespace TranslatorPro.Translator
                 JObject nonStrictJsonContainer = JObject.Parse(data);
 
                 // Each sentence of the text has its own entry in "sentences"; their "trans" parts
-                // are joined, so a text of several sentences comes back whole.
+                // are joined, so a text of several sentences comes back whole. "sentences" may be
+                // absent, leaving the translation empty.
                 JArray sentences = (JArray)nonStrictJsonContainer["sentences"];
 
-                foreach (JObject sentenceJsonObject in sentences)
+                if (sentences != null)
                 {
-                    this.Translation += (String)sentenceJsonObject["trans"];
+                    foreach (JObject sentenceJsonObject in sentences)
+                    {
+                        this.Translation += (String)sentenceJsonObject["trans"];
+                    }
                 }
 
                 JArray wordDictionary = (JArray)nonStrictJsonContainer["dict"];
@@ -202,7 +206,6 @@ namespace TranslatorPro.Translator
             WebClient client = new WebClient();
             client.Encoding = Encoding.UTF8;
             client.Headers["User-Agent"] = UserAgent;
-            client.DownloadStringAsync(new Uri(url));
             client.DownloadStringCompleted += (s, e) =>
             {
                 TranslationResult translation = null;
@@ -223,6 +226,7 @@ namespace TranslatorPro.Translator
                 TranslationCompletedEventArgs args = new TranslationCompletedEventArgs(e, translation);
                 callback(this, args);
             };
+            client.DownloadStringAsync(new Uri(url));
         }
 
         private void TranslateAsyncV2(String from, String to, String text, EventHandler<TranslationCompletedEventArgs> callback)
@@ -236,7 +240,6 @@ namespace TranslatorPro.Translator
             WebClient client = new WebClient();
             client.Encoding = Encoding.UTF8;
             client.Headers["User-Agent"] = UserAgent;
-            client.DownloadStringAsync(new Uri(url));
             client.DownloadStringCompleted += (s, e) =>
             {
                 TranslationResult translation = null;
@@ -261,6 +264,7 @@ namespace TranslatorPro.Translator
                 TranslationCompletedEventArgs args = new TranslationCompletedEventArgs(e, translation);
                 callback(this, args);
             };
+            client.DownloadStringAsync(new Uri(url));
         }
     }
 }
