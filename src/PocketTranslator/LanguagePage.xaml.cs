@@ -54,10 +54,10 @@ namespace PocketTranslator
 
         private void AddLanguages()
         {
-            var hash = Language.TranslatableList;
-            for (var i = 0; i < hash.Count; i++)
+            var translatableList = Language.TranslatableList;
+            for (var i = 0; i < translatableList.Count; i++)
             {
-                languages.Items.Add(hash.ElementAt(i));
+                languages.Items.Add(translatableList.ElementAt(i));
             }
         }
 

@@ -86,23 +86,23 @@ namespace PocketTranslator
         {
             // Only Grid tiles should call this. Any other sender gives null and throws on the next
             // line.
-            var obj = sender as Grid;
+            var tile = sender as Grid;
 
             // A 0.95 scale about the centre (0.5, 0.5 relative) shrinks the tile 5% as press
             // feedback. OnTileUp undoes it.
-            var s = new ScaleTransform();
-            s.ScaleX = 0.95;
-            s.ScaleY = 0.95;
-            obj.RenderTransform = s;
-            obj.RenderTransformOrigin = new Point(0.5, 0.5);
+            var scale = new ScaleTransform();
+            scale.ScaleX = 0.95;
+            scale.ScaleY = 0.95;
+            tile.RenderTransform = scale;
+            tile.RenderTransformOrigin = new Point(0.5, 0.5);
         }
 
         void OnTileUp(object sender, System.Windows.Input.MouseEventArgs e)
         {
-            var obj = sender as Grid;
+            var tile = sender as Grid;
             // Removing the transform restores full size. The origin set on press has no effect
             // without a transform.
-            obj.RenderTransform = null;
+            tile.RenderTransform = null;
         }
 
         private void RateApplication_Click(object sender, EventArgs e)

@@ -24,7 +24,7 @@ namespace PocketTranslator
 
             // Loading waits for the first layout pass after OnNavigatedTo, so the page can render
             // before the list is filled.
-            LayoutUpdated += HistoryPage_LayoutUpdated;
+            LayoutUpdated += PhrasesPage_LayoutUpdated;
 
             Api.LogEvent("PhrasesPage");
         }
@@ -45,13 +45,13 @@ namespace PocketTranslator
             isLoading = false;
         }
 
-        void HistoryPage_LayoutUpdated(object sender, EventArgs e)
+        void PhrasesPage_LayoutUpdated(object sender, EventArgs e)
         {
             if (_onNavigatedToCalled)
             {
                 // Unsubscribing here makes the load run once per page instance, even though
                 // LayoutUpdated fires repeatedly.
-                LayoutUpdated -= HistoryPage_LayoutUpdated;
+                LayoutUpdated -= PhrasesPage_LayoutUpdated;
                 // Deferred so ItemsSource is not replaced in the middle of a layout pass.
                 Dispatcher.BeginInvoke(() =>
                 {

@@ -317,7 +317,7 @@ namespace PocketTranslator
 
         private void OnSwap(object sender, EventArgs e)
         {
-            SwapTextBlocks(fromLanguage, toLanguage);
+            SwapButtonContents(fromLanguage, toLanguage);
 
             // After a sentence translation the two texts are simply swapped. The alternatives are
             // dropped because they belong to the old direction.
@@ -353,11 +353,11 @@ namespace PocketTranslator
             }
         }
 
-        private void SwapTextBlocks(Button t1, Button t2)
+        private void SwapButtonContents(Button first, Button second)
         {
-            var temp = t1.Content as string;
-            t1.Content = t2.Content as string;
-            t2.Content = temp;
+            var temp = first.Content as string;
+            first.Content = second.Content as string;
+            second.Content = temp;
         }
 
         #endregion
@@ -481,9 +481,9 @@ namespace PocketTranslator
 
             if (string.IsNullOrEmpty(model.TranslationData.Translation) == false)
             {
-                Microsoft.Phone.Tasks.SearchTask completedTask = new Microsoft.Phone.Tasks.SearchTask();
-                completedTask.SearchQuery = model.TranslationData.Translation;
-                completedTask.Show();
+                Microsoft.Phone.Tasks.SearchTask searchTask = new Microsoft.Phone.Tasks.SearchTask();
+                searchTask.SearchQuery = model.TranslationData.Translation;
+                searchTask.Show();
             }
             else
             {

@@ -17,12 +17,12 @@ namespace PocketTranslator
 
         public static void BuyApplication()
         {
-            MarketplaceDetailTask _marketPlaceDetailTask = new MarketplaceDetailTask
+            MarketplaceDetailTask marketplaceDetailTask = new MarketplaceDetailTask
             {
                 ContentType = MarketplaceContentType.Applications,
                 ContentIdentifier = Constants.ProductId
             };
-            _marketPlaceDetailTask.Show();
+            marketplaceDetailTask.Show();
         }
 
         public static void ContactSupport()
