@@ -13,10 +13,9 @@ namespace PocketTranslator
         {
             for (int i = 0; i < this.Count; i++)
             {
-                Item a = this[i];
                 // An earlier entry with the same Text (case-sensitive) is removed, so translating
                 // it again moves it to the newest end.
-                if (a.Text.Equals(item.Text))
+                if (this[i].Text.Equals(item.Text))
                 {
                     this.RemoveAt(i);
                     break;

@@ -200,17 +200,15 @@ namespace PocketTranslator
                     {
                         if (e.Error == null && e.Translation != null)
                         {
-                            TranslationResult transData = new TranslationResult()
+                            // Set before the Dispatcher hop so that OnTranslationFinished reads
+                            // the new data.
+                            model.TranslationData = new TranslationResult()
                             {
                                 Translation = e.Translation.Translation,
                                 Adjective = e.Translation.Adjective,
                                 Noun = e.Translation.Noun,
                                 Verb = e.Translation.Verb
                             };
-
-                            // Set before the Dispatcher hop so that OnTranslationFinished reads
-                            // the new data.
-                            model.TranslationData = transData;
 
                             this.Dispatcher.BeginInvoke(() =>
                             {
