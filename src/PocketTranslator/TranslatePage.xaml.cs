@@ -247,15 +247,15 @@ namespace PocketTranslator
             translationProgress.Visibility = Visibility.Collapsed;
             ApplicationState.TranslationsUsed++;
 
-            // The second argument is passed to the history along with the item, and each completed
-            // translation adds one entry.
+            // Each completed translation adds one entry, and the history keeps at most
+            // MaximumHistoryItems of them.
             ApplicationState.History.Add(new History.Item
                 {
                     From = fromLanguage.Content as string, 
                     To = toLanguage.Content as string, 
                     Text = toTranslate.Text,
                     Translation = model.TranslationData
-                }, 100);
+                }, Constants.MaximumHistoryItems);
         }
 
         /// <summary>
